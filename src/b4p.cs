@@ -91,10 +91,10 @@ namespace Dbasic {
 				tdRunning = Thread.CurrentThread;
 				b4pdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 				cPPC = "true";
-				// CodeBase is a URI-style path. The six characters "file:\" are stripped to get a
-				// plain directory. Off Windows CE the cPPC flag becomes "false".
-				if (b4pdir.StartsWith("file:\\")) {
-					b4pdir = b4pdir.Remove(0, 6);
+				// CodeBase is a URI-style path. The prefix "file:\" (or "file:" before a "/" under
+				// Mono) is stripped to get a plain directory. Off Windows CE the cPPC flag becomes "false".
+				if (b4pdir.StartsWith("file:")) {
+					b4pdir = b4pdir.Remove(0, b4pdir.StartsWith("file:\\") ? 6 : 5);
 					if (System.Environment.OSVersion.Platform != PlatformID.WinCE) cPPC = "false";
 				}
 				var__main_args = args;
