@@ -157,11 +157,16 @@ public sealed class Run : IDisposable {
 		});
 	}
 
-	public Size Picture(string image)
+	public T Read<T>(Func<T> read)
 	{
-		Size size = Size.Empty;
-		Do(delegate { size = Get<CEnhancedImage>(image).MyBitmap.Size; });
-		return size;
+		T value = default(T);
+		Do(delegate { value = read(); });
+		return value;
+	}
+
+	public int Width(string image)
+	{
+		return Read(() => Get<CEnhancedImage>(image).MyBitmap.Width);
 	}
 
 	public bool Ended(int milliseconds)

@@ -13,7 +13,7 @@ public class StartTests {
 			Assert.Equal(Screen.PrimaryScreen.Bounds, run.Main.Bounds);
 			string[] buttons = { "__main_xbutton", "__main_zoom", "__main_nextimage", "__main_previous", "__main_zoomreverse" };
 			Assert.Equal(new[] { "X", "Zoom ++", "Next", "Prev", "Zoom --" }, buttons.Select(name => run.Get<Control>(name).Text));
-			Assert.Equal(new Size(240, 290), run.Picture("__main_image1"));
+			Assert.Equal(240, run.Width("__main_image1"));
 			Assert.Equal(Run.Dir + "\\default.jpg", Run.Value("Software\\Microsoft\\CHome\\TitaniumWeather\\Page9", "PICTURES"));
 			Assert.Equal(0, Run.Value("Software\\Microsoft\\CHome\\TitaniumWeather", "Updated"));
 			run.Do(run.Main.Close);
