@@ -16,7 +16,7 @@ using Dbasic.EnhancedControls;
 
 // Serves /N with a JPEG 10 * N + Version pixels wide, answers the probe of any other host while Online
 // is set, and gives 404 to the rest. The program's proxy points here, so nothing leaves the machine.
-public sealed class PictureServer : IDisposable {
+public sealed class PictureServer {
 	public static readonly PictureServer Shared = new PictureServer();
 	public int Version = 1;
 	public bool Online;
@@ -56,11 +56,6 @@ public sealed class PictureServer : IDisposable {
 			context.Response.OutputStream.Write(body, 0, body.Length);
 			context.Response.Close();
 		}
-	}
-
-	public void Dispose()
-	{
-		listener.Close();
 	}
 }
 
