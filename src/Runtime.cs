@@ -33,11 +33,12 @@ namespace Dbasic {
 			return value == null ? "" : value.ToString();
 		}
 		// A bitmap is returned as it is; a string names a file in b4pdir. The file is read whole, so it
-		// stays free to be downloaded again.
+		// stays free to be downloaded again. A file that is no picture throws here, as Image.FromStream
+		// checks it under Mono too, where new Bitmap(stream) would hand back one that fails to paint.
 		public Bitmap GetBitmapFromString(object picture)
 		{
 			if (picture is Bitmap) return (Bitmap)picture;
-			return new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(b4p.b4pdir, (string)picture))));
+			return (Bitmap)Image.FromStream(new MemoryStream(File.ReadAllBytes(Path.Combine(b4p.b4pdir, (string)picture))));
 		}
 		public Bitmap GetBitmapFromResource(string name)
 		{

@@ -555,7 +555,8 @@ namespace Dbasic {
 					htControls.Add("__main_reader", __main_reader = new BinaryFile.BinaryFile(__main_response.GetStream(), bool.Parse("true".ToLower(cul))));
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_reader)) CEnhancedObject.htShemotAzamim.Add(__main_reader, "__main_reader");
 					// The stream key "_main_c1" is fixed. Hashtable.Add throws if it is already
-					// present, so the key must be removed below before the next download.
+					// present, so the key must be removed below, or in the catch after a failed
+					// copy, before the next download.
 					htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));
 					htControls.Remove("__main_writer");
 					htControls.Add("__main_writer", __main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], bool.Parse("false".ToLower(cul))));
@@ -594,6 +595,13 @@ namespace Dbasic {
 				}
 				return "";
 			} catch (System.Exception e) {
+				// A failed copy closes the stream and the response as well, so the next download
+				// can add "_main_c1" again.
+				if (htStreams.Contains("_main_c1")) {
+					((IStream)htStreams["_main_c1"]).Close();
+					htStreams.Remove("_main_c1");
+				}
+				if (__main_response != null && __main_response.Value != null) __main_response.Close();
 				ShowError(e, "__main_downloadfile");
 				return "";
 			}
