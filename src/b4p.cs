@@ -632,6 +632,7 @@ namespace Dbasic {
 			try {
 				// A value of 1 means re-entry after an exception. The level is then forced to "3"
 				// so the retry below falls into the reset branch and shows the picture at 100.
+				// The retry runs with the value 2, so its own failure is shown, not retried again.
 				if (err__main_zoomcontrol > 0 && err__main_zoomcontrol == 1) {
 					err__main_zoomcontrol = 0;
 				} else {
@@ -661,10 +662,12 @@ namespace Dbasic {
 					return "";
 				}
 				var__main_zoomlevel = "3";
+				err__main_zoomcontrol = 2;
 				__main_zoomcontrol();
+				err__main_zoomcontrol = 0;
 				return "";
 			} catch (System.Exception e) {
-				if (err__contain > 0) {
+				if (err__contain > 0 && err__main_zoomcontrol == 0) {
 					lastError = e;
 					err__main_zoomcontrol = err__contain;
 					localVars = new string[0];
