@@ -234,9 +234,8 @@ namespace Dbasic {
 				string var__autoadjust_ratio = "";
 				string var__autoadjust_tmp = "";
 				
-				// Neither branch runs when Height equals Width, which leaves both factors empty;
-				// the loop below reads an empty factor as 0.
-				if ((double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height) > (double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width)) {
+				// A square form, where Height equals Width, is scaled as a portrait one.
+				if ((double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height) >= (double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width)) {
 					// Portrait layouts are scaled against a 240-pixel design width. For example, a
 					// width of 480 gives a ratio of 2.0. Top and Height use the same factor as
 					// Left and Width.

@@ -81,6 +81,12 @@ public class MainScreenTests {
 			Assert.Equal(new System.Drawing.Rectangle(240, 594, 120, 50), run.Get<Control>("__main_nextimage").Bounds);
 			Assert.Equal(660, run.Get<Control>("__main_image1").Height);
 			Assert.Equal(new System.Drawing.Rectangle(10, 80, 460, 470), run.Get<Control>("__radaroptions_urllist").Bounds);
+			// A square form is scaled by its width as a portrait one is: 480 wide doubles it again.
+			run.Do(delegate {
+				run.Get<Control>("__radaroptions_form1").Bounds = new System.Drawing.Rectangle(0, 0, 480, 480);
+				((Dbasic.b4p.del1)run.Program.htSubs["__autoadjust_run"])("RadarOptions.Form1");
+			});
+			Assert.Equal(new System.Drawing.Rectangle(20, 160, 920, 940), run.Get<Control>("__radaroptions_urllist").Bounds);
 		}
 	}
 
