@@ -556,7 +556,7 @@ namespace Dbasic {
 					// The stream key "_main_c1" is fixed. Hashtable.Add throws if it is already
 					// present, so the key must be removed below, or in the catch after a failed
 					// copy, before the next download.
-					htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite));
+					htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite));
 					htControls.Remove("__main_writer");
 					htControls.Add("__main_writer", __main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], bool.Parse("false".ToLower(cul))));
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_writer)) CEnhancedObject.htShemotAzamim.Add(__main_writer, "__main_writer");
