@@ -563,22 +563,10 @@ namespace Dbasic {
 					// The copy uses 4096-byte chunks. ReadBytes returning 0 ends the loop, and
 					// only the count actually read is written each pass.
 					var__main_buffer = new byte[4096];
-					{
-						var __g2_PR = __main_reader;
-						var __g1_PR = var__main_buffer;
-						bread = __g2_PR.ReadBytes(((byte[])__g1_PR),4096).ToString(cul);
-					}
+					bread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
 					while ((bread == "" ? 0d : double.Parse(bread, cul)) > 0d) {
-						{
-							var __g2_PR = __main_writer;
-							var __g1_PR = var__main_buffer;
-							__g2_PR.WriteBytes(((byte[])__g1_PR),0,(int)(bread == "" ? 0d : double.Parse(bread, cul)));
-						}
-						{
-							var __g2_PR = __main_reader;
-							var __g1_PR = var__main_buffer;
-							bread = __g2_PR.ReadBytes(((byte[])__g1_PR),4096).ToString(cul);
-						}
+						__main_writer.WriteBytes((byte[])var__main_buffer, 0, (int)(bread == "" ? 0d : double.Parse(bread, cul)));
+						bread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
 					}
 					// Closing and removing the stream here lets the next call add "_main_c1"
 					// again.
