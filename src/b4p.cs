@@ -235,13 +235,13 @@ namespace Dbasic {
 				string var__autoadjust_tmp = "";
 				
 				// A square form, where Height equals Width, is scaled as a portrait one.
-				if ((double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height) >= (double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width)) {
+				if (((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height >= ((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width) {
 					// Portrait layouts are scaled against a 240-pixel design width. For example, a
 					// width of 480 gives a ratio of 2.0. Top and Height use the same factor as
 					// Left and Width.
 					var__autoadjust_ratio = (Math.Round(((((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width) / 240d), 1)).ToString(cul);
 					var__autoadjust_tmp = var__autoadjust_ratio;
-				} else if ((double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width) > (double)(((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height)) {
+				} else if (((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Width > ((Control)htControls["_" + Other.FixRuntimeControlName(var__autoadjust_formname, "autoadjust").ToLower(cul)]).Height) {
 					// Landscape layouts are scaled against a 320-pixel design width. For example,
 					// a width of 640 gives 2.0, and a width of 400 gives 1.3 after rounding to one
 					// decimal.
@@ -272,7 +272,7 @@ namespace Dbasic {
 		string __radaroptions_urledit_gotfocus()
 		{
 			try {
-				inputPanel.Enabled = bool.Parse("true".ToLower(cul));
+				inputPanel.Enabled = true;
 				return "";
 			} catch (System.Exception e) {
 				ShowError(e, "__radaroptions_urledit_gotfocus");
@@ -283,7 +283,7 @@ namespace Dbasic {
 		string __radaroptions_urledit_lostfocus()
 		{
 			try {
-				inputPanel.Enabled = bool.Parse("false".ToLower(cul));
+				inputPanel.Enabled = false;
 				return "";
 			} catch (System.Exception e) {
 				ShowError(e, "__radaroptions_urledit_lostfocus");
@@ -319,7 +319,7 @@ namespace Dbasic {
 				}
 				// A picture is fetched only when no local copy exists yet. Cached files are reused
 				// until a refresh forces a download.
-				if (((!(((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, ("radar" + var__main_rnum + ".jpg")))).ToString().ToLower(cul)).ToLower(cul) == "true")).ToString().ToLower(cul)).ToLower(cul) == "true") {
+				if (!System.IO.File.Exists(System.IO.Path.Combine(b4pdir, ("radar" + var__main_rnum + ".jpg")))) {
 					__main_downloadfile((b4pdir + "\\radar" + var__main_rnum + ".jpg"), var__nextimage_url);
 				}
 				if (LCompareEqual(var__main_doitanyway, "true")) {
@@ -328,9 +328,9 @@ namespace Dbasic {
 				__main_hw.GCCollect();
 				// Stepping always returns to the unzoomed view. Image2 gets the same bitmap, so
 				// the next zoom starts from the new picture.
-				__main_image1.Visible = bool.Parse("true".ToLower(cul));
-				__main_image2.Visible = bool.Parse("false".ToLower(cul));
-				if ((((System.IO.File.Exists(System.IO.Path.Combine(b4pdir, ("radar" + var__main_rnum + ".jpg"))))).ToString().ToLower(cul)).ToLower(cul) == "true") {
+				__main_image1.Visible = true;
+				__main_image2.Visible = false;
+				if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir, ("radar" + var__main_rnum + ".jpg")))) {
 					__main_image1.MyBitmap = Other.GetBitmapFromString(("radar" + var__main_rnum + ".jpg"));
 					__main_image2.MyBitmap = Other.GetBitmapFromString(("radar" + var__main_rnum + ".jpg"));
 				} else {
@@ -356,7 +356,7 @@ namespace Dbasic {
 				htControls.Remove("__radaroptions_reg");
 				htControls.Add("__radaroptions_reg", __radaroptions_reg = new Registry.Registry());
 				if (!CEnhancedObject.htShemotAzamim.Contains(__radaroptions_reg)) CEnhancedObject.htShemotAzamim.Add(__radaroptions_reg, "__radaroptions_reg");
-				__radaroptions_reg.RootKey(Convert.ToUInt32(2.147483650E+09));
+				__radaroptions_reg.RootKey(0x80000002);
 				__radaroptions_urllist.Items.Clear();
 				var__loadurls_url = "1";
 				// The increment re-parses the loop string. Setting it to "20" inside the body
@@ -373,10 +373,10 @@ namespace Dbasic {
 					__radaroptions_urllist.Items.Add(var__radaroptions_tempurl);
 				}
 				__radaroptions_urllist.Refresh();
-				__radaroptions_urledit.Visible = bool.Parse("false".ToLower(cul));
-				__radaroptions_saveurl.Visible = bool.Parse("false".ToLower(cul));
-				__radaroptions_urllist.Visible = bool.Parse("true".ToLower(cul));
-				__radaroptions_cancel.Visible = bool.Parse("false".ToLower(cul));
+				__radaroptions_urledit.Visible = false;
+				__radaroptions_saveurl.Visible = false;
+				__radaroptions_urllist.Visible = true;
+				__radaroptions_cancel.Visible = false;
 				__radaroptions_form1.show();
 				return "";
 			} catch (System.Exception e) {
@@ -398,21 +398,21 @@ namespace Dbasic {
 				htControls.Add("__main_flb", __main_flb = new FormLib.FormLib(((Form)CEnhancedObject.GetControlStringOrRef("main", "Form1")), this));
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_flb)) CEnhancedObject.htShemotAzamim.Add(__main_flb, "__main_flb");
 				htControls.Remove("__main_ctrl2");
-				htControls.Add("__main_ctrl2", __main_ctrl2 = new fgControls.fgControls.fgMouseEvents(CEnhancedObject.GetControlStringOrRef("main", "Image2"), bool.Parse("false".ToLower(cul))));
+				htControls.Add("__main_ctrl2", __main_ctrl2 = new fgControls.fgControls.fgMouseEvents(CEnhancedObject.GetControlStringOrRef("main", "Image2"), false));
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_ctrl2)) CEnhancedObject.htShemotAzamim.Add(__main_ctrl2, "__main_ctrl2");
 				htControls.Remove("__main_ctrl");
-				htControls.Add("__main_ctrl", __main_ctrl = new fgControls.fgControls.fgMouseEvents(CEnhancedObject.GetControlStringOrRef("main", "Image1"), bool.Parse("false".ToLower(cul))));
+				htControls.Add("__main_ctrl", __main_ctrl = new fgControls.fgControls.fgMouseEvents(CEnhancedObject.GetControlStringOrRef("main", "Image1"), false));
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_ctrl)) CEnhancedObject.htShemotAzamim.Add(__main_ctrl, "__main_ctrl");
 				var__main_zoomlevel = "1";
 				htControls.Remove("__main_radimg");
 				htControls.Add("__main_radimg", __main_radimg = new dzImage.ImageClass());
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_radimg)) CEnhancedObject.htShemotAzamim.Add(__main_radimg, "__main_radimg");
-				__main_flb.FullScreen(bool.Parse("true".ToLower(cul)), bool.Parse("true".ToLower(cul)));
+				__main_flb.FullScreen(true, true);
 				var__main_rnum = "0";
 				htControls.Remove("__main_reg");
 				htControls.Add("__main_reg", __main_reg = new Registry.Registry());
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_reg)) CEnhancedObject.htShemotAzamim.Add(__main_reg, "__main_reg");
-				__main_reg.RootKey(Convert.ToUInt32(2.147483650E+09));
+				__main_reg.RootKey(0x80000002);
 				// Setting the panel to the default picture and pulsing Updated from 1 to 0 makes
 				// the home-screen panel reload.
 				__main_reg.SetStringValue("Software\\Microsoft\\CHome\\TitaniumWeather\\Page9", "PICTURES", (b4pdir + "\\default.jpg"));
@@ -438,8 +438,8 @@ namespace Dbasic {
 				// view is showing.
 				__main_flb.AddContextMenu(CEnhancedObject.GetControlStringOrRef("main", "Image1"), __main_context1.Value);
 				__main_flb.AddContextMenu(CEnhancedObject.GetControlStringOrRef("main", "Image2"), __main_context1.Value);
-				__main_ctrl.Movable = bool.Parse("true".ToLower(cul));
-				__main_ctrl2.Movable = bool.Parse("true".ToLower(cul));
+				__main_ctrl.Movable = true;
+				__main_ctrl2.Movable = true;
 				return "";
 			} catch (System.Exception e) {
 				ShowError(e, "__main_app_start");
@@ -455,10 +455,10 @@ namespace Dbasic {
 				// is saved as "radar1".
 				var__radaroptions_urlindex = ((((var__radaroptions_index == "" ? 0d : double.Parse(var__radaroptions_index, cul)) + 1d)).ToString(cul));
 				__radaroptions_urledit.Text = var__radaroptions_urlvalue;
-				__radaroptions_urledit.Visible = bool.Parse("true".ToLower(cul));
-				__radaroptions_saveurl.Visible = bool.Parse("true".ToLower(cul));
-				__radaroptions_cancel.Visible = bool.Parse("true".ToLower(cul));
-				__radaroptions_urllist.Visible = bool.Parse("false".ToLower(cul));
+				__radaroptions_urledit.Visible = true;
+				__radaroptions_saveurl.Visible = true;
+				__radaroptions_cancel.Visible = true;
+				__radaroptions_urllist.Visible = false;
 				return "";
 			} catch (System.Exception e) {
 				ShowError(e, "__radaroptions_urllist_selectionchanged");
@@ -470,7 +470,7 @@ namespace Dbasic {
 		string __main_previous_click()
 		{
 			try {
-				if ((!LCompareEqual(var__main_rnum, "1")).ToString().ToLower(cul).ToLower(cul) == "true") {
+				if (!LCompareEqual(var__main_rnum, "1")) {
 					// Next adds 1 after this, so the net step is -1. For example, rnum 3 becomes 1
 					// here and then 2 in Next. The guard above stops the step when already on
 					// image 1.
@@ -503,7 +503,7 @@ namespace Dbasic {
 				// A value of 1 means this is the re-entry made by the catch block below. In that
 				// case the flag is cleared and "false" is returned, so any failure of the request
 				// reports no connection.
-				if (err__main_checkconnection > 0 && err__main_checkconnection == 1) {
+				if (err__main_checkconnection == 1) {
 					err__main_checkconnection = 0;
 				} else {
 					err__contain = 1;
@@ -542,7 +542,7 @@ namespace Dbasic {
 				// A failed probe shows a message instead of downloading, and it leaves any
 				// existing local file untouched.
 				if (__main_checkconnection(var__main_url) == "true") {
-					Cursor.Current = (bool.Parse("true".ToLower(cul))  ? Cursors.WaitCursor : Cursors.Default);
+					Cursor.Current = Cursors.WaitCursor;
 					htControls.Remove("__main_response");
 					htControls.Add("__main_response", __main_response = new HTTP.WebResponse());
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_response)) CEnhancedObject.htShemotAzamim.Add(__main_response, "__main_response");
@@ -551,14 +551,14 @@ namespace Dbasic {
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_request)) CEnhancedObject.htShemotAzamim.Add(__main_request, "__main_request");
 					__main_response.Value = __main_request.GetResponse();
 					htControls.Remove("__main_reader");
-					htControls.Add("__main_reader", __main_reader = new BinaryFile.BinaryFile(__main_response.GetStream(), bool.Parse("true".ToLower(cul))));
+					htControls.Add("__main_reader", __main_reader = new BinaryFile.BinaryFile(__main_response.GetStream(), true));
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_reader)) CEnhancedObject.htShemotAzamim.Add(__main_reader, "__main_reader");
 					// The stream key "_main_c1" is fixed. Hashtable.Add throws if it is already
 					// present, so the key must be removed below, or in the catch after a failed
 					// copy, before the next download.
 					htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite));
 					htControls.Remove("__main_writer");
-					htControls.Add("__main_writer", __main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], bool.Parse("false".ToLower(cul))));
+					htControls.Add("__main_writer", __main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], false));
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_writer)) CEnhancedObject.htShemotAzamim.Add(__main_writer, "__main_writer");
 					// The copy uses 4096-byte chunks. ReadBytes returning 0 ends the loop, and
 					// only the count actually read is written each pass.
@@ -576,7 +576,7 @@ namespace Dbasic {
 						GC.Collect();
 					}
 					__main_response.Close();
-					Cursor.Current = (bool.Parse("false".ToLower(cul))  ? Cursors.WaitCursor : Cursors.Default);
+					Cursor.Current = Cursors.Default;
 				} else {
 					__main_noconnection();
 				}
@@ -620,7 +620,7 @@ namespace Dbasic {
 				// A value of 1 means re-entry after an exception. The level is then forced to "3"
 				// so the retry below falls into the reset branch and shows the picture at 100.
 				// The retry runs with the value 2, so its own failure is shown, not retried again.
-				if (err__main_zoomcontrol > 0 && err__main_zoomcontrol == 1) {
+				if (err__main_zoomcontrol == 1) {
 					err__main_zoomcontrol = 0;
 				} else {
 					err__contain = 1;
@@ -629,23 +629,23 @@ namespace Dbasic {
 					// resets to 1. Each zoom starts from image1's unscaled bitmap.
 					if (LCompareEqual(var__main_zoomlevel, "2")) {
 						__main_hw.GCCollect();
-						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, (int)(300d)));
+						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, 300));
 						var__main_zoomlevel = ((((var__main_zoomlevel == "" ? 0d : double.Parse(var__main_zoomlevel, cul)) + 1d)).ToString(cul));
 					} else if (LCompareEqual(var__main_zoomlevel, "1")) {
 						__main_hw.GCCollect();
-						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, (int)(200d)));
+						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, 200));
 						var__main_zoomlevel = ((((var__main_zoomlevel == "" ? 0d : double.Parse(var__main_zoomlevel, cul)) + 1d)).ToString(cul));
 					} else {
 						// The level is set back to 1 before zooming, so an exception in ZoomImage
 						// still leaves a valid level.
 						__main_hw.GCCollect();
 						var__main_zoomlevel = "1";
-						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, (int)(100d)));
+						__main_image2.MyBitmap = Other.GetBitmapFromString(__main_radimg.ZoomImage(__main_image1.MyBitmap, 100));
 					}
 					// Image2 is the large draggable copy, and it replaces image1 on screen until
 					// the next image step.
-					__main_image1.Visible = bool.Parse("false".ToLower(cul));
-					__main_image2.Visible = bool.Parse("true".ToLower(cul));
+					__main_image1.Visible = false;
+					__main_image2.Visible = true;
 					return "";
 				}
 				var__main_zoomlevel = "3";
@@ -670,9 +670,9 @@ namespace Dbasic {
 			try {
 				// The untouched placeholder text is never saved as a URL. The list is reloaded
 				// either way.
-				if ((!(__radaroptions_urledit.Text == "Add New URL")).ToString().ToLower(cul).ToLower(cul) == "true") {
+				if (__radaroptions_urledit.Text != "Add New URL") {
 					__radaroptions_reg.SetStringValue("Software\\TitaniumWeather", "radar" + var__radaroptions_urlindex, __radaroptions_urledit.Text);
-					((int)(MessageBox.Show("URL has been saved.", "Success", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))).ToString(cul);
+					MessageBox.Show("URL has been saved.", "Success", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				}
 				__radaroptions_urls();
 				return "";
@@ -689,10 +689,10 @@ namespace Dbasic {
 				// A second probe against a well-known host tells a bad image URL apart from having
 				// no data connection at all.
 				if (__main_checkconnection("http://m.google.com") == "true") {
-					((int)(MessageBox.Show("Unable to download file. The server might be experiencing difficulties or URL may be invalid."
-						, "", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))).ToString(cul);
+					MessageBox.Show("Unable to download file. The server might be experiencing difficulties or URL may be invalid."
+						, "", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				} else {
-					((int)(MessageBox.Show("Unable to find a valid data connection.", "", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))).ToString(cul);
+					MessageBox.Show("Unable to find a valid data connection.", "", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				}
 				return "";
 			} catch (System.Exception e) {
@@ -722,7 +722,7 @@ namespace Dbasic {
 						var__temp_url = "1";
 						for (double var__temp_url_t = 20d, var__temp_url_d = double.Parse(var__temp_url, cul); var__temp_url_d <= var__temp_url_t; var__temp_url = (++var__temp_url_d).ToString(cul)) {
 							var__old_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__temp_url));
-							if ((!LCompareEqual(var__old_url, "")).ToString().ToLower(cul).ToLower(cul) == "true") {
+							if (!LCompareEqual(var__old_url, "")) {
 								__main_downloadfile((b4pdir + "\\radar" + var__temp_url + ".jpg"), var__old_url);
 							}
 						}

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 namespace Registry {
 	public class Registry {
 		private RegistryKey root;
-		// The Win32 handles of the root keys: 2147483650 (0x80000002) is the local machine.
+		// The Win32 handles of the root keys: 0x80000002 is the local machine.
 		public void RootKey(uint handle)
 		{
 			root = RegistryKey.OpenBaseKey((RegistryHive)unchecked((int)handle), RegistryView.Default);
