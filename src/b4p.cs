@@ -310,20 +310,20 @@ namespace Dbasic {
 				// rnum holds the 1-based slot shown now, and the registry value "radarN" holds its
 				// URL. The value starts at "0", so the first call shows slot 1.
 				var__main_rnum = ((((var__main_rnum == "" ? 0d : double.Parse(var__main_rnum, cul)) + 1d)).ToString(cul));
-				string var__nextimage_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__main_rnum));
+				string var__main_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__main_rnum));
 				// An empty value marks the end of the list, so stepping past the last stored URL
 				// wraps back to slot 1.
-				if (LCompareEqual(var__nextimage_url, "")) {
+				if (LCompareEqual(var__main_url, "")) {
 					var__main_rnum = "1";
-					var__nextimage_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__main_rnum));
+					var__main_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__main_rnum));
 				}
 				// A picture is fetched only when no local copy exists yet. Cached files are reused
 				// until a refresh forces a download.
 				if (!System.IO.File.Exists(System.IO.Path.Combine(b4pdir, ("radar" + var__main_rnum + ".jpg")))) {
-					__main_downloadfile((b4pdir + "\\radar" + var__main_rnum + ".jpg"), var__nextimage_url);
+					__main_downloadfile((b4pdir + "\\radar" + var__main_rnum + ".jpg"), var__main_url);
 				}
 				if (LCompareEqual(var__main_doitanyway, "true")) {
-					__main_downloadfile((b4pdir + "\\radar" + var__main_rnum + ".jpg"), var__nextimage_url);
+					__main_downloadfile((b4pdir + "\\radar" + var__main_rnum + ".jpg"), var__main_url);
 				}
 				__main_hw.GCCollect();
 				// Stepping always returns to the unzoomed view. Image2 gets the same bitmap, so
@@ -352,23 +352,23 @@ namespace Dbasic {
 		string __radaroptions_urls()
 		{
 			try {
-				string var__loadurls_url;
+				string var__radaroptions_slot;
 				htControls.Remove("__radaroptions_reg");
 				htControls.Add("__radaroptions_reg", __radaroptions_reg = new Registry.Registry());
 				if (!CEnhancedObject.htShemotAzamim.Contains(__radaroptions_reg)) CEnhancedObject.htShemotAzamim.Add(__radaroptions_reg, "__radaroptions_reg");
 				__radaroptions_reg.RootKey(0x80000002);
 				__radaroptions_urllist.Items.Clear();
-				var__loadurls_url = "1";
+				var__radaroptions_slot = "1";
 				// The increment re-parses the loop string. Setting it to "20" inside the body
 				// therefore makes the next value 21 and ends the loop early.
-				for (double var__loadurls_url_t = 20d, var__loadurls_url_d = double.Parse(var__loadurls_url, cul); var__loadurls_url_d <= var__loadurls_url_t; var__loadurls_url = (var__loadurls_url_d = double.Parse(var__loadurls_url, cul) + 1d).ToString(cul)) {
-					string var__radaroptions_tempurl = Other.GetStringFromObject(__radaroptions_reg.GetValue("Software\\TitaniumWeather", "radar" + var__loadurls_url));
+				for (double var__radaroptions_slot_t = 20d, var__radaroptions_slot_d = double.Parse(var__radaroptions_slot, cul); var__radaroptions_slot_d <= var__radaroptions_slot_t; var__radaroptions_slot = (var__radaroptions_slot_d = double.Parse(var__radaroptions_slot, cul) + 1d).ToString(cul)) {
+					string var__radaroptions_tempurl = Other.GetStringFromObject(__radaroptions_reg.GetValue("Software\\TitaniumWeather", "radar" + var__radaroptions_slot));
 					// The first empty slot is shown once as the placeholder "Add New URL", and no
 					// later slots are listed. Selecting the placeholder therefore edits the next
 					// free slot.
 					if (LCompareEqual(var__radaroptions_tempurl, "")) {
 						var__radaroptions_tempurl = "Add New URL";
-						var__loadurls_url = "20";
+						var__radaroptions_slot = "20";
 					}
 					__radaroptions_urllist.Items.Add(var__radaroptions_tempurl);
 				}
@@ -537,7 +537,7 @@ namespace Dbasic {
 		// Main.Form1
 		string __main_downloadfile(string var__main_localfile, string var__main_url)
 		{
-			string bread;
+			string var__main_bytesread;
 			try {
 				// A failed probe shows a message instead of downloading, and it leaves any
 				// existing local file untouched.
@@ -563,10 +563,10 @@ namespace Dbasic {
 					// The copy uses 4096-byte chunks. ReadBytes returning 0 ends the loop, and
 					// only the count actually read is written each pass.
 					var__main_buffer = new byte[4096];
-					bread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
-					while ((bread == "" ? 0d : double.Parse(bread, cul)) > 0d) {
-						__main_writer.WriteBytes((byte[])var__main_buffer, 0, (int)(bread == "" ? 0d : double.Parse(bread, cul)));
-						bread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
+					var__main_bytesread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
+					while ((var__main_bytesread == "" ? 0d : double.Parse(var__main_bytesread, cul)) > 0d) {
+						__main_writer.WriteBytes((byte[])var__main_buffer, 0, (int)(var__main_bytesread == "" ? 0d : double.Parse(var__main_bytesread, cul)));
+						var__main_bytesread = __main_reader.ReadBytes((byte[])var__main_buffer, 4096).ToString(cul);
 					}
 					// Closing and removing the stream here lets the next call add "_main_c1"
 					// again.
@@ -705,38 +705,38 @@ namespace Dbasic {
 		string __main_context1_click()
 		{
 			try {
-				string var__old_url = "";
-				string var__temp_url = "";
-				bool dothemanually = false;
-				for (string var__contextmenu_ci = __main_context1.SelectedText; true; var__contextmenu_ci = "0") {
-					if (var__contextmenu_ci == "Refresh this image") {
+				string var__main_url = "";
+				string var__main_slot = "";
+				bool caseMatched = false;
+				for (string var__main_selectedtext = __main_context1.SelectedText; true; var__main_selectedtext = "0") {
+					if (var__main_selectedtext == "Refresh this image") {
 						// Next adds 1 back, so the same slot is reloaded. The doitanyway flag
 						// forces a download even when the file already exists.
 						var__main_rnum = ((((var__main_rnum == "" ? 0d : double.Parse(var__main_rnum, cul)) - 1d)).ToString(cul));
 						var__main_doitanyway = "true";
 						__main_nextimage_click();
-						dothemanually = true;
-					} else if (var__contextmenu_ci == "Refresh all images") {
+						caseMatched = true;
+					} else if (var__main_selectedtext == "Refresh all images") {
 						// Every slot from 1 to 20 is checked, not only up to the first empty one.
 						// Empty values are skipped, and existing files are overwritten.
-						var__temp_url = "1";
-						for (double var__temp_url_t = 20d, var__temp_url_d = double.Parse(var__temp_url, cul); var__temp_url_d <= var__temp_url_t; var__temp_url = (++var__temp_url_d).ToString(cul)) {
-							var__old_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__temp_url));
-							if (!LCompareEqual(var__old_url, "")) {
-								__main_downloadfile((b4pdir + "\\radar" + var__temp_url + ".jpg"), var__old_url);
+						var__main_slot = "1";
+						for (double var__main_slot_t = 20d, var__main_slot_d = double.Parse(var__main_slot, cul); var__main_slot_d <= var__main_slot_t; var__main_slot = (++var__main_slot_d).ToString(cul)) {
+							var__main_url = Other.GetStringFromObject(__main_reg.GetValue("Software\\TitaniumWeather", "radar" + var__main_slot));
+							if (!LCompareEqual(var__main_url, "")) {
+								__main_downloadfile((b4pdir + "\\radar" + var__main_slot + ".jpg"), var__main_url);
 							}
 						}
 						__main_image1.MyBitmap = Other.GetBitmapFromString("radar1.jpg");
 						__main_image1.Refresh();
-						dothemanually = true;
-					} else if (var__contextmenu_ci == "Edit URLs") {
+						caseMatched = true;
+					} else if (var__main_selectedtext == "Edit URLs") {
 						__radaroptions_urls();
-						dothemanually = true;
+						caseMatched = true;
 					}
 					// The for header always sets the text to "0", so the body runs at most twice
 					// and normally once.
-					if (dothemanually || !(var__contextmenu_ci == "")) break;
-					var__contextmenu_ci = "0";
+					if (caseMatched || !(var__main_selectedtext == "")) break;
+					var__main_selectedtext = "0";
 				}
 				return "";
 			} catch (System.Exception e) {
